@@ -51,10 +51,11 @@ namespace UnityEngine
 		{
 			frameCount++;
 			if (pending >= 0) Load();
-			List<Component> live = GameObject.All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
-			foreach (Component c in live)
-				if (!c.started && Alive(c)) { c.started = true; Call(c, "Start", new object[0]); }
-			foreach (Component c in live)
+			List<Component> fresh;
+			while ((fresh = Live().Where(c => !c.started).ToList()).Count > 0)
+				foreach (Component c in fresh)
+					if (!c.started && Alive(c)) { c.started = true; Call(c, "Start", new object[0]); }
+			foreach (Component c in Live())
 				if (c.started && Alive(c)) Call(c, "Update", new object[0]);
 			foreach (Routine r in routines.ToArray())
 				if (!r.done && frameCount >= r.frame && Time.Now >= r.time - 1e-6) Step(r);
@@ -62,6 +63,7 @@ namespace UnityEngine
 			Input.Clear();
 		}
 
+		static List<Component> Live() { return GameObject.All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList(); }
 		static bool Alive(Component c) { return !c.IsDead && c.gameObject.activeInHierarchy; }
 
 		static void Load()

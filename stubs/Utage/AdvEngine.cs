@@ -81,7 +81,7 @@ namespace Utage
 		public void Select(string[] choices)
 		{
 			Position++;
-			selectionManager.Selections.Clear();
+			selectionManager.Selections = new List<AdvSelection>();
 			foreach (string choice in choices) selectionManager.Selections.Add(new AdvSelection { Text = choice });
 		}
 
@@ -98,7 +98,7 @@ namespace Utage
 				Type type = null;
 				if (AdvGraphicObjectFactory.CallbackCreateCustom != null) AdvGraphicObjectFactory.CallbackCreateCustom(fileType, ref type);
 				if (type == null) { Debug.LogError("no graphic object for " + fileType); return; }
-				GameObject go = UtageToolKit.AddChild(layer.transform, new GameObject(file));
+				GameObject go = UtageToolKit.AddChild(layer.transform, new GameObject("Graphic"));
 				layer.Current = (AdvGraphicObject)go.AddComponent(type);
 				layer.Current.Init(this, layer);
 			}
