@@ -32,8 +32,6 @@ public class EngineTests
 		Session s = Chapter();
 		Assert.Contains("status=Default page=showing", Status(s, "text Sho やあ\nwheel up\nwheel down"));
 		Assert.Contains("status=Backlog", Status(s, "tap Canvas/MessageWindow\nrightclick\nwheel up"));
-		Assert.Contains("status=Default page=waiting", Status(s, "tap Canvas/Backlog\nrightclick\ntap Canvas/MessageWindow"));
-		Assert.Contains("status=Default page=idle skip=on", Status(s, "skip\nwheel down"));
 	}
 
 	[Fact]

@@ -151,7 +151,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return 1f / 60f; } }
-		public static float time { get { return (float)Now; } }
 		internal static double Now { get { return Host.frameCount / 60.0; } }
 	}
 

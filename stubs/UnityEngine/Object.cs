@@ -17,13 +17,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object o)
 		{
-			if (o is GameObject) ((GameObject)o).DestroyTree();
-			else if (o is Component)
-			{
-				o.destroyed = true;
-				((Component)o).gameObject.components.Remove((Component)o);
-				Host.StopAll((Component)o);
-			}
+			((GameObject)o).DestroyTree();
 		}
 
 		public static void DontDestroyOnLoad(Object o)
@@ -45,11 +39,10 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		internal override bool IsDead { get { return destroyed || gameObject.destroyed; } }
+		internal override bool IsDead { get { return gameObject.destroyed; } }
 		internal bool awoken, started;
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 	}
 
 	public class Behaviour : Component { }

@@ -50,12 +50,11 @@ namespace Utage
 			File.WriteAllText(QuickSavePath, Position.ToString());
 		}
 
-		public bool QuickLoad()
+		public void QuickLoad()
 		{
-			if (!File.Exists(QuickSavePath)) return false;
+			if (!File.Exists(QuickSavePath)) return;
 			Position = int.Parse(File.ReadAllText(QuickSavePath));
 			IsStarted = true;
-			return true;
 		}
 
 		public void DeleteQuickSave() { File.Delete(QuickSavePath); }

@@ -12,7 +12,7 @@ namespace Utage
 	{
 		public AssetFile(string fileName) { FileName = fileName; }
 		public string FileName { get; private set; }
-		public bool IsLoadEnd { get; private set; }
+		internal bool IsLoadEnd { get; private set; }
 		public byte[] Bytes { get; private set; }
 		public Texture2D Texture { get; private set; }
 

@@ -28,7 +28,7 @@ namespace Utage
 	{
 		public GraphicInfo(AssetFile file) { File = file; Scale = new Vector2(1, 1); }
 		public AssetFile File { get; private set; }
-		public Vector2 Scale { get; set; }
+		public Vector2 Scale { get; private set; }
 	}
 
 	public class GraphicInfoList
