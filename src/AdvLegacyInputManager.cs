@@ -90,9 +90,10 @@ public class AdvLegacyInputManager : MonoBehaviour
 				{	//スキップ中はタッチで止める
 					engine.Config.ToggleSkip();
 				}
-				else if (engine.Page.IsShowingText  && !engine.Config.IsSkip)
-				{	//文字アニメ中（スキップ中以外で）だったら文字をすぐに表示する処理へ
-					// A touch during the text animation shows the rest of the text at once.
+				else if ((engine.Page.IsShowingText || engine.Page.IsWaitPage) && !engine.Config.IsSkip)
+				{	//文字アニメ中（スキップ中以外で）だったら文字をすぐに表示する処理へ、ページ待ちなら次へ
+					// A touch during the text animation shows the rest of the text at once, and a touch
+					// while the page waits goes on to the next page.
 					engine.Page.InputSendMessage();
 				}
 				break;

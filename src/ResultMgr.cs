@@ -57,7 +57,7 @@ public class ResultMgr : MonoBehaviour {
 		int isMale=PlayerPrefs.GetInt("isMale",0);;
 		// Score bands match the per-chapter ones: 270 and above is happy, 140 to 269 is mixed, and
 		// below 140 is bad.
-		if (isMale == 1) {
+		if (isMale == 0) {
 			if(avgScore>=270){
 				resultIcon.sprite=resultIconFemaleHappy;
 			}else if(avgScore>=140){

@@ -218,11 +218,11 @@ public  int waNo = 11;
 	void Start ()
 	{
 		QuestionTweens = QuestionGroup.GetComponents<uTools.uTweenPosition>();
-		// A stored 1 shows imageGirl and anything else shows imageBoy.
+		// A stored 0 (female) shows imageGirl and anything else shows imageBoy.
 		int isMale = PlayerPrefs.GetInt("isMale",0);
 		
 
-		if (isMale == 1 ) {
+		if (isMale == 0 ) {
 			queryChan.sprite = imageGirl;
 		}else {
 			queryChan.sprite = imageBoy;
@@ -355,9 +355,9 @@ public  int waNo = 11;
 		 			timer -= 1;
 		 		}
 
-		 		// The alert starts once, when the timer reaches 5. Any higher value stops it
-		 		// again.
-		 		if (timer == 5 && !isAlert){
+		 		// The alert starts once, when the timer reaches 5 while the countdown still runs.
+		 		// Any higher value stops it again.
+		 		if (timer == 5 && !isAlert && isCountdown){
 		 			isAlert = true;
 		 			currentEnum = StartAlert();
 		 			StartCoroutine(currentEnum);

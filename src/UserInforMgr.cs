@@ -40,13 +40,13 @@ public class UserInforMgr : MonoBehaviour
 		int countPlayed;
 		if(ES2.Exists(PlayedTimeKey)){
 			countPlayed =  ES2.Load<int>(PlayedTimeKey);
-			// The counter is saved as 0 on first launch, so first play is only true while the
-			// stored count is 0.
+			// The counter is saved as 1 on first launch, so a stored count means the game has
+			// been played before.
 			isFirstTimePlay = countPlayed > 0 ? false : true;
 			countPlayed++;
 			ES2.Save<int>(countPlayed,PlayedTimeKey);
 		}else{
-			ES2.Save<int>(0,PlayedTimeKey);
+			ES2.Save<int>(1,PlayedTimeKey);
 		}
 		
 		isMale = true;

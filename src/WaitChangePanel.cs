@@ -25,6 +25,7 @@ public class WaitChangePanel : MonoBehaviour {
 	private List<Movie> attached_movies = new List<Movie>();
 	private float OneSec;
 	private int timeCounDown;
+	private bool isChanging;
 	// Use this for initialization
 	void Start () {
 		if(TimerText != null)
@@ -36,8 +37,9 @@ public class WaitChangePanel : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// Re-enabling the panel restarts the count from timeRemain.
+		// Re-enabling the panel restarts the count from timeRemain, and the change with it.
 		timeCounDown = timeRemain;
+		isChanging = false;
 	}
 	
 	// Update is called once per frame
@@ -55,8 +57,9 @@ public class WaitChangePanel : MonoBehaviour {
 			}
 		}
 
-		if (this.gameObject.activeSelf && timeCounDown >= 0) 
+		if (this.gameObject.activeSelf && timeCounDown >= 0 && !isChanging) 
 		{
+			isChanging = true;
 			StartCoroutine (change ());
 		}
 		else if (timeRemain < 0)

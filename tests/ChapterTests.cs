@@ -18,7 +18,7 @@ public class ChapterTests
 	public void BootDownloadsOnceThenStartsAtOnce()
 	{
 		string resources = Resources();
-		Session s = new Session(null, resources);
+		Session s = new Session(Prefs("isMale", 1), resources);
 		string o = s.Do("click LoadScreen LoadSceen HomeScreen\nclick Canvas/HomeScreen LoadLevel Wa11\nwait 0.1" + string.Concat(Enumerable.Repeat("\nshow Canvas/Boot", 5)) + "\nshow");
 		Assert.Contains("  DonwloadGroup\n    donwloadBar sprite=none color=(1,1,1,1) fill=0\n    textDownload text=\"0.0 %  ダウンロード中\"", o);
 		Assert.Contains("fill=0.5\n    textDownload text=\"50.0 %  ダウンロード中\"", o);
@@ -26,7 +26,7 @@ public class ChapterTests
 		Assert.Contains("  Boot\n  MainGame\n  QueryChan sprite=imageBoy color=(1,1,1,1)\n  LoadingGroup\n", o);
 		Assert.Equal(1, PlayerPrefs.GetInt("downloadedFlagWa11"));
 
-		o = s.Do("click StoryMgr replay\nshow");
+		o = s.Do("click StoryMgr replay\nwait 0.02\nshow");
 		Assert.DoesNotContain("DonwloadGroup", o);
 		Assert.Contains("started=yes", o);
 		Assert.Equal("LoadingGroup", Line(o, "LoadingGroup"));
@@ -37,10 +37,12 @@ public class ChapterTests
 	{
 		string save = Prefs("downloadedFlagWa11", 1);
 		Session s = new Session(save, Resources());
-		string o = s.Do("click LoadScreen LoadSceen HomeScreen\nclick Canvas/HomeScreen LoadLevel Wa11\nwait 0.1\nshow\nshow\nshow\nshow\nshow");
+		string o = s.Do("click LoadScreen LoadSceen HomeScreen\nclick Canvas/HomeScreen LoadLevel Wa11\nwait 0.1\nshow\nshow\nclick Canvas/MainGame Close\nclick Canvas/Title Open\nwait 0.5\nshow");
 		Assert.DoesNotContain("DonwloadGroup", o);
-		Assert.Equal(5, Count(o, "  LoadingGroup\n"));
-		Assert.Equal(5, Count(o, "started=yes"));
+		Assert.Equal(3, Count(o, "  LoadingGroup\n"));
+		Assert.Contains("started=yes", Line(o, "AdvEngine"));
+		// started once: the title that the player went back to stays
+		Assert.Equal("Title", Line(o, "Title"));
 	}
 
 	[Fact]
@@ -121,13 +123,13 @@ public class ChapterTests
 	[Fact]
 	public void SoundSettingsGoToTheEngine()
 	{
-		string o = Chapter("Wa11", Prefs("isSeOn", 0, "isMale", 1)).Do("send ShowQuestion\nclick StoryMgr PlaySoundTouchAns\nclick StoryMgr PlaySoundConfirmAns\nshow");
+		string o = Chapter("Wa11", Prefs("isSeOn", 0, "isMale", 0)).Do("send ShowQuestion\nclick StoryMgr PlaySoundTouchAns\nclick StoryMgr PlaySoundConfirmAns\nshow");
 		Assert.Contains(" se=0 voice=0 ambience=0 bgm=1 default=1", o);
 		Assert.Contains("QueryChan sprite=imageGirl", o);
 		Assert.DoesNotContain("play", o);
 		o = Chapter("Wa11", Prefs("isSeOn", 0, "isBgmOn", 0)).Do("show AdvEngine");
 		Assert.Contains(" se=0 voice=0 ambience=0 bgm=0 default=0", o);
-		o = Chapter("Wa11", Prefs("isBgmOn", 0)).Do("click StoryMgr PlaySoundTouchAns\nclick StoryMgr PlaySoundConfirmAns\nshow");
+		o = Chapter("Wa11", Prefs("isBgmOn", 0, "isMale", 1)).Do("click StoryMgr PlaySoundTouchAns\nclick StoryMgr PlaySoundConfirmAns\nshow");
 		Assert.Contains(" se=1 voice=1 ambience=1 bgm=0 default=1", o);
 		Assert.Contains("play selectionTouch\nplay selectionConfirm\n", o);
 		Assert.Contains("QueryChan sprite=imageBoy", o);

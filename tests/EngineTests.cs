@@ -24,6 +24,7 @@ public class EngineTests
 		Assert.Contains("status=Backlog page=waiting", Status(s, "rightclick\nwheel up\nwheel down\ntap Canvas/MessageWindow"));
 		Assert.Contains("status=Default page=idle", Status(s, "tap Canvas/Backlog\nwheel down"));
 		Assert.Contains("status=Default page=showing skip=off", Status(s, "text Sho またね\nskip\ntap Canvas/MessageWindow"));
+		Assert.Contains("status=Default page=idle", Status(s, "tap Canvas/MessageWindow\ntap Canvas/MessageWindow"));
 	}
 
 	[Fact]

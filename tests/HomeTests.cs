@@ -23,14 +23,14 @@ public class HomeTests
 	public void TitleCountsLaunchesAndGoesToCreationOrHome()
 	{
 		Session first = new Session();
-		Assert.Equal("0", File.ReadAllText(Path.Combine(first.Save, "PlayedTime.es2")));
+		Assert.Equal("1", File.ReadAllText(Path.Combine(first.Save, "PlayedTime.es2")));
 		string o = first.Do("wait 4\nclick UserInforMgr TouchStart\nshow Canvas");
 		Assert.Equal("CharaCreateScreen", Line(o, "CharaCreateScreen"));
 		Assert.Equal(string.Empty, Line(o, "TitleScreen"));
 		first.Do("type Canvas/CharaCreateScreen/InputName 花子\nclick Canvas/CharaCreateScreen setGender false\nwait 1\nclick UserInforMgr confirmCreateUser");
 
 		Session second = new Session(first.Save);
-		Assert.Equal("1", File.ReadAllText(Path.Combine(first.Save, "PlayedTime.es2")));
+		Assert.Equal("2", File.ReadAllText(Path.Combine(first.Save, "PlayedTime.es2")));
 		o = second.Do("wait 4\nclick UserInforMgr TouchStart\nshow Canvas\nclick UserInforMgr playOpeningBGM");
 		Assert.Equal("HomeScreen", Line(o, "HomeScreen"));
 		Assert.Equal(string.Empty, Line(o, "CharaCreateScreen"));
@@ -146,7 +146,7 @@ public class HomeTests
 	[Fact]
 	public void ResultsScreenShowsEndingsMarkerAndOverallIcon()
 	{
-		Session s = new Session(Prefs("score11", 300, "goodAns11", 2, "score12", 150));
+		Session s = new Session(Prefs("isMale", 1, "score11", 300, "goodAns11", 2, "score12", 150));
 		string o = s.Do("click LoadScreen LoadSceen ResultScr\nshow Canvas/ResultScr");
 		Assert.Contains("  Result11\n    end sprite=Hending color=(1,1,1,1)\n    Ans pos=(200,-50,0)", o);
 		Assert.Contains("  Result12 pos=(0,-200,0)\n    end sprite=HHending color=(1,1,1,1)\n    A ", o);
@@ -157,7 +157,7 @@ public class HomeTests
 	[Fact]
 	public void ResultBandsAndAnswerSlots()
 	{
-		Session s = new Session(Prefs("isMale", 1, "score11", 300, "goodAns11", 3, "score12", 280, "goodAns12", 1, "score21", 270, "score22", 139, "score31", 140));
+		Session s = new Session(Prefs("isMale", 0, "score11", 300, "goodAns11", 3, "score12", 280, "goodAns12", 1, "score21", 270, "score22", 139, "score31", 140));
 		string o = s.Do("click LoadScreen LoadSceen ResultScr\nshow Canvas/ResultScr");
 		Assert.Contains("  Result11\n    end sprite=Hending color=(1,1,1,1)\n    Ans pos=(100,-50,0)", o);
 		Assert.Contains("\n    end sprite=Hending color=(1,1,1,1)\n    Ans pos=(300,-50,0)", o);
@@ -197,6 +197,13 @@ public class HomeTests
 		Assert.Contains("TimerText text=\"2 seconds remaining...\"", s.Do("wait 1.1\nshow Canvas"));
 		Assert.Contains("TimerText text=\"0 seconds remaining...\"", s.Do("wait 2\nshow Canvas"));
 		Assert.Equal("Canvas\n  TitleScreen\n", s.Do("wait 1\nshow Canvas"));
+
+		// the change runs once: with the intro left on, the title does not come back
+		s = new Session();
+		Host.Roots.First(g => g.name == "Canvas").transform.FindChild("introScr").GetComponent<WaitChangePanel>().OffPanel = null;
+		string o = s.Do("wait 4.1\nclick UserInforMgr TouchStart\nwait 1\nshow Canvas");
+		Assert.Equal("CharaCreateScreen", Line(o, "CharaCreateScreen"));
+		Assert.Equal(string.Empty, Line(o, "TitleScreen"));
 	}
 
 	[Fact]

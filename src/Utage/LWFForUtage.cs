@@ -22,6 +22,11 @@ namespace Utage
 			//拡張子登録	
 			AssetFileManager.AddAssetFileTypeExtensions(AssetFileType.Bytes, new string[] { ".bytes" });
 		}
+
+		void OnDestroy()
+		{
+			AdvGraphicObjectFactory.CallbackCreateCustom -= OnCreateCustomGraphicObject;
+		}
 				
 		//グラフィックファイル作成時のコールバック
 		void OnCreateCustomGraphicObject(string fileType, ref System.Type type)

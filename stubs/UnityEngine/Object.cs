@@ -130,7 +130,7 @@ namespace UnityEngine
 			foreach (GameObject go in Tree().ToArray())
 			{
 				go.destroyed = true;
-				foreach (Component c in go.components) Host.StopAll(c);
+				foreach (Component c in go.components) { Host.StopAll(c); Host.Call(c, "OnDestroy", new object[0]); }
 			}
 			transform.parent = null;
 			Host.roots.Remove(this);
