@@ -91,9 +91,9 @@ public class AdvLegacyInputManager : MonoBehaviour
 					engine.Config.ToggleSkip();
 				}
 				else if ((engine.Page.IsShowingText || engine.Page.IsWaitPage) && !engine.Config.IsSkip)
-				{	//文字アニメ中（スキップ中以外で）だったら文字をすぐに表示する処理へ、ページ待ちなら次へ
-					// A touch during the text animation shows the rest of the text at once, and a touch
-					// while the page waits goes on to the next page.
+				{	//文字アニメ中（スキップ中以外で）だったら文字をすぐに表示する処理へ
+					// A touch during the text animation shows the rest of the text at once.
+					// A touch while the page waits goes on to the next page.
 					engine.Page.InputSendMessage();
 				}
 				break;

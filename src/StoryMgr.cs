@@ -355,8 +355,8 @@ public  int waNo = 11;
 		 			timer -= 1;
 		 		}
 
-		 		// The alert starts once, when the timer reaches 5 while the countdown still runs.
-		 		// Any higher value stops it again.
+		 		// The alert starts once, when the timer reaches 5. Any higher value stops it
+		 		// again.
 		 		if (timer == 5 && !isAlert && isCountdown){
 		 			isAlert = true;
 		 			currentEnum = StartAlert();

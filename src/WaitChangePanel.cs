@@ -37,7 +37,7 @@ public class WaitChangePanel : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// Re-enabling the panel restarts the count from timeRemain, and the change with it.
+		// Re-enabling the panel restarts the count from timeRemain.
 		timeCounDown = timeRemain;
 		isChanging = false;
 	}
