@@ -155,7 +155,7 @@ public class StoryMgr : MonoBehaviour
 		
 		turnOffAlert();
 		
-		QuestionGroup.gameObject.SetActive(false);
+		QuestionGroup.SetActive(false);
 		TimeGroup.SetActive(false);
 		// Saves the game through mainGame first, then stores the score under a key per chapter, so
 		// each chapter keeps its own autosave.
@@ -306,7 +306,7 @@ public  int waNo = 11;
 		 		if (timer == 0) {
 		 			Debug.Log ("go to bad ending");
 		 			score = 0;		 			
-		 			QuestionGroup.gameObject.SetActive(false);
+		 			QuestionGroup.SetActive(false);
 					TimeGroup.SetActive(false);
 		 			timeOut.SetActive(true);		 			
 		 			switch(waNo){
@@ -330,9 +330,6 @@ public  int waNo = 11;
 		 		if (timer == 60) {
 		 			
 		 			TextTimer.text = "01:00";
-		 			// int.Parse works here because timer only drops by whole steps from a whole
-		 			// number. A fractional Arg2 would make it throw.
-		 			int timerInt = int.Parse(timer.ToString());
 		 			M0.sprite = S[0];
 		 			M1.sprite = S[1];	
 		 			S0.sprite = S[0];
@@ -343,6 +340,8 @@ public  int waNo = 11;
 		 		}else {
 	 			
 		 			TextTimer.text = timer < 10  ?  "00:0" + timer.ToString()  : "00:" + timer.ToString();
+		 			// int.Parse works here because timer only drops by whole steps from a whole
+		 			// number. A fractional Arg2 would make it throw.
 		 			int timerInt = int.Parse(timer.ToString());
 		 			M0.sprite = S[0];
 		 			M1.sprite = S[0];	
@@ -359,18 +358,18 @@ public  int waNo = 11;
 		 		// again.
 		 		if (timer == 5 && !isAlert && isCountdown){
 		 			isAlert = true;
-		 			currentEnum = StartAlert();
-		 			StartCoroutine(currentEnum);
+		 			alertCoroutine = StartAlert();
+		 			StartCoroutine(alertCoroutine);
 		 		}else if (timer > 5){
 		 			isAlert = false;
-		 			if(currentEnum!=null)
-		 				StopCoroutine(currentEnum);
+		 			if(alertCoroutine!=null)
+		 				StopCoroutine(alertCoroutine);
 		 		}
 		 	}
 		 }
 
 	}
-	 IEnumerator currentEnum;
+	 IEnumerator alertCoroutine;
 	 
 	 public GameObject AlertBorder;
 	 
