@@ -66,7 +66,7 @@ public class CreateCharacterMgr : MonoBehaviour {
 	/// </summary>
 	public void setGender(bool gender){
 		if (gender!=isMale) {
-			isMale = gender? true:false;
+			isMale = gender;
 			isChangeGender=true;
 
 		}

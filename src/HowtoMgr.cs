@@ -25,11 +25,11 @@ public class HowtoMgr : MonoBehaviour {
 		
 		 if (Input.touchCount > 0) {
 	             if (Input.GetTouch(0).phase == TouchPhase.Moved){
-	                 Vector2 touchPosition = Input.GetTouch(0).deltaPosition;
-	                 transform.Translate(touchPosition.x, 0, 0);
+	                 Vector2 touchDelta = Input.GetTouch(0).deltaPosition;
+	                 transform.Translate(touchDelta.x, 0, 0);
 	                 // Drag distance is summed so the release can tell which way the finger moved
 	                 // overall.
-	                 deltaPos += touchPosition.x;
+	                 deltaPos += touchDelta.x;
 	             }
 	             if (Input.GetTouch(0).phase == TouchPhase.Ended) {
 	                 // A swipe to the right steps back toward 0 and a swipe to the left steps

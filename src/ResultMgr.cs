@@ -54,7 +54,7 @@ public class ResultMgr : MonoBehaviour {
 		avgScore = (wa11Score + wa12Score + wa21Score + wa22Score + wa31Score) / 5;
 		// Defaults to 0 here, while GameMgr defaults to 1, so a missing key is read in opposite
 		// ways by the two classes.
-		int isMale=PlayerPrefs.GetInt("isMale",0);;
+		int isMale=PlayerPrefs.GetInt("isMale",0);
 		// Score bands match the per-chapter ones: 270 and above is happy, 140 to 269 is mixed, and
 		// below 140 is bad.
 		if (isMale == 0) {

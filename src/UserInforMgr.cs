@@ -42,7 +42,7 @@ public class UserInforMgr : MonoBehaviour
 			countPlayed =  ES2.Load<int>(PlayedTimeKey);
 			// The counter is saved as 1 on first launch, so a stored count means the game has
 			// been played before.
-			isFirstTimePlay = countPlayed > 0 ? false : true;
+			isFirstTimePlay = countPlayed <= 0;
 			countPlayed++;
 			ES2.Save<int>(countPlayed,PlayedTimeKey);
 		}else{
@@ -85,7 +85,7 @@ public class UserInforMgr : MonoBehaviour
 			HomeScreen.SetActive(true);
 			playerName = ES2.Load<string>(playerNameKey);
 			// The gender is stored as an int, where 0 means female and anything else means male.
-			isMale =  ES2.Load<int>(isMaleKey) == 0? false : true;
+			isMale =  ES2.Load<int>(isMaleKey) != 0;
 		}
 	}
 

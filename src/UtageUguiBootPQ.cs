@@ -55,7 +55,7 @@ public class UtageUguiBootPQ : UguiView {
         isWaitLoading = true;
         // A stored 1 means this scene has finished its download before. The loading view is shown
         // and the game starts once boot loading ends, without the progress bar or the download wait.
-        if ( (PlayerPrefs.GetInt(downloadedFlagKey + Application.loadedLevelName)) == 1 ) {
+        if ( PlayerPrefs.GetInt(downloadedFlagKey + Application.loadedLevelName) == 1 ) {
             //ローディング
             DonwloadGroup.SetActive(false);
             LoadingGroup.SetActive(true);

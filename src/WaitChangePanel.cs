@@ -24,21 +24,21 @@ public class WaitChangePanel : MonoBehaviour {
 	private string linkage_name = "character";
 	private List<Movie> attached_movies = new List<Movie>();
 	private float OneSec;
-	private int timeCounDown;
+	private int timeCountDown;
 	private bool isChanging;
 	// Use this for initialization
 	void Start () {
 		if(TimerText != null)
 		{
 			TimerText.text = timeRemain.ToString() + " seconds remaining";
-			timeCounDown = timeRemain;
+			timeCountDown = timeRemain;
 		}
 	}
 
 	void OnEnable()
 	{
 		// Re-enabling the panel restarts the count from timeRemain.
-		timeCounDown = timeRemain;
+		timeCountDown = timeRemain;
 		isChanging = false;
 	}
 	
@@ -52,23 +52,23 @@ public class WaitChangePanel : MonoBehaviour {
 				// Resets to zero instead of subtracting one, so the extra time past the second is
 				// dropped: 1.03 becomes 0, not 0.03.
 				OneSec = 0;
-				timeCounDown -= 1;
-				TimerText.text = timeCounDown.ToString () + " seconds remaining...";
+				timeCountDown -= 1;
+				TimerText.text = timeCountDown.ToString () + " seconds remaining...";
 			}
 		}
 
-		if (this.gameObject.activeSelf && timeCounDown >= 0 && !isChanging) 
+		if (this.gameObject.activeSelf && timeCountDown >= 0 && !isChanging) 
 		{
 			isChanging = true;
 			StartCoroutine (change ());
 		}
 		else if (timeRemain < 0)
-			timeCounDown = timeRemain;
+			timeCountDown = timeRemain;
 	}
 	
 	IEnumerator change()
 	{
-		yield return new	WaitForSeconds((float)timeRemain);
+		yield return new	WaitForSeconds(timeRemain);
 
 		// An empty loadScene skips the load and only swaps panels.
 		if (!loadScene.Equals (string.Empty))

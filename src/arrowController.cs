@@ -11,32 +11,32 @@ public class arrowController : MonoBehaviour {
 	/// <summary>
 	/// False while fading out, true while fading in.
 	/// </summary>
-	private bool flag;
+	private bool isFadingIn;
 	private Image fadingImage;
 	void Start () {
 		fadingalpha = 1.0f;
-		flag = false;
+		isFadingIn = false;
 		fadingImage = GetComponent<Image> ();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if (fadingalpha > 0 && flag == false) 
+		if (fadingalpha > 0 && isFadingIn == false) 
 		{
 			fadingalpha = fadingalpha - Time.deltaTime * 0.7f;
 			if (fadingalpha <= 0) 
 			{
-				flag = true;
+				isFadingIn = true;
 			}
 
 			fadingImage.color = new Vector4(fadingImage.color.r, fadingImage.color.g, fadingImage.color.b, fadingalpha);
 		}
-		if (fadingalpha < 1.0f && flag) 
+		if (fadingalpha < 1.0f && isFadingIn) 
 		{
 			fadingalpha = fadingalpha + Time.deltaTime * 0.7f;
 			if (fadingalpha >= 1) 
 			{
-				flag = false;
+				isFadingIn = false;
 			}
 
 			fadingImage.color = new Vector4(fadingImage.color.r, fadingImage.color.g, fadingImage.color.b, fadingalpha);
