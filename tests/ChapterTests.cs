@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Session;
 
-/// <summary>Jobs 13 to 22: a chapter scene.</summary>
+/// <summary>A chapter scene.</summary>
 public class ChapterTests
 {
 	static string Resources()

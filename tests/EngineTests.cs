@@ -2,7 +2,7 @@ using System.IO;
 using Xunit;
 using static Session;
 
-/// <summary>Jobs 23 to 25: what the engine calls in the chapter scene.</summary>
+/// <summary>What the engine calls in the chapter scene.</summary>
 public class EngineTests
 {
 	static string Status(Session s, string lines)

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using static Session;
 
-/// <summary>Jobs 1 to 12: the home scene.</summary>
+/// <summary>The home scene.</summary>
 public class HomeTests
 {
 	const string Confirm = "Canvas/CharaCreateScreen/ButtonConfirm";

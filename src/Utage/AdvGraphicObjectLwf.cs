@@ -32,7 +32,7 @@ namespace Utage
 			//テクスチャを変更
 			if (currentObject!=null) 
 			{
-				GameObject.Destroy(currentObject.gameObject);
+				GameObject.Destroy(currentObject);
 			}
 			GraphicInfo main = graphic.Main;
 			LWFObject lwf = UtageToolKit.AddChildGameObjectComponent<LWFObject>(childRoot.transform, main.File.FileName);
