@@ -58,7 +58,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		internal bool active = true, keep;
 		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return this; } }
 
 		public GameObject(string name)
 		{
